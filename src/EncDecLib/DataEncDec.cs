@@ -9,7 +9,7 @@ namespace EncDecLib
     public class DataEncDec
     {
         private static byte[] GetDefaultDesIV() { return new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 }; }
-        private static byte[] GetDefaultDesKey() { return new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 }; }
+        private static byte[] GetDefaultDesKey() { return new byte[] { 0x01, 0x23, 0x45, 0x67, 0x89, 0xAB, 0xCD, 0xEF }; }
 
         public static byte[] EncryptToBinary(string _source, byte[] deskey, byte[] desIV)
         {

@@ -1,5 +1,5 @@
 using Microsoft.Win32;
-using SP.SPCodec;
+using SP;
 using System.Net.NetworkInformation;
 
 namespace SPInit

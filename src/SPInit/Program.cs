@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Management; // ManagementObjectSearcher、ManagementObject を使用するため
-using SP.SPCodec;
+using SP;
 
 namespace SPInit
 {
@@ -124,16 +124,16 @@ namespace SPInit
                     }
 
                     // ライセンス内容を一覧に追加する
-                    int CpCd = SP.SPCodec.SPGet.gCpCd;
-                    int BrCd = SP.SPCodec.SPGet.gBrCd;
-                    int PcCd = SP.SPCodec.SPGet.gPcCd;
-                    string TrmDt = SPInitF.sIntToDate(SP.SPCodec.SPGet.gTrmDt);
+                    int CpCd = SPGet.gCpCd;
+                    int BrCd = SPGet.gBrCd;
+                    int PcCd = SPGet.gPcCd;
+                    string TrmDt = SPInitF.sIntToDate(SPGet.gTrmDt);
                     // Packs the codes as CpCd*10000 + BrCd*100 + PcCd, e.g. 12, 3, 4 gives 120304;
                     // a zero CpCd yields an empty code.
-                    string LiCd = SP.SPCodec.SPGet.gCpCd == 0 ? "" : SP.SPCodec.SPCodec.sEncLC((SP.SPCodec.SPGet.gCpCd * 10000) + (SP.SPCodec.SPGet.gBrCd * 100) + SP.SPCodec.SPGet.gPcCd);
-                    string Remark = SP.SPCodec.SPGet.gRemark;
-                    SPInitF.dSoft = SP.SPCodec.SPGet.gSoft;
-                    SPInitF.dType = SP.SPCodec.SPGet.gType;
+                    string LiCd = SPGet.gCpCd == 0 ? "" : SP.SPCodec.sEncLC((SPGet.gCpCd * 10000) + (SPGet.gBrCd * 100) + SPGet.gPcCd);
+                    string Remark = SPGet.gRemark;
+                    SPInitF.dSoft = SPGet.gSoft;
+                    SPInitF.dType = SPGet.gType;
                     string SName = SPInitF.vDispSoft(0);
 
                     SPInit.dsLicense.LicenseListRow nr = m_license.LicenseList.NewLicenseListRow();

@@ -196,6 +196,7 @@ namespace SPInit
         //********************************************************************
         public static void WriteLog(string sLogMsg)
         {
+            SPInitF.WriteLog(sLogMsg);
         }
 
         //********************************************************************
