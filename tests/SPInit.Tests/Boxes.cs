@@ -56,11 +56,11 @@ namespace SPInit.Tests
         /// </summary>
         public static void Clean()
         {
-            string StartupPath = Application.StartupPath;
-            foreach (string f in Directory.GetFiles(StartupPath, "ATADPS*.DAT")) File.Delete(f);
-            if (Directory.Exists(Path.Combine(StartupPath, "ATBak"))) Directory.Delete(Path.Combine(StartupPath, "ATBak"), true);
-            File.Delete(Path.Combine(StartupPath, "SPInit.LOG"));
-            Program.SPFile = Path.Combine(StartupPath, "ATADPS.DAT");
+            string folder = Application.StartupPath;
+            foreach (string f in Directory.GetFiles(folder, "ATADPS*.DAT")) File.Delete(f);
+            if (Directory.Exists(Path.Combine(folder, "ATBak"))) Directory.Delete(Path.Combine(folder, "ATBak"), true);
+            File.Delete(Path.Combine(folder, "SPInit.LOG"));
+            Program.SPFile = Path.Combine(folder, "ATADPS.DAT");
             Program.m_license.Clear();
         }
 
