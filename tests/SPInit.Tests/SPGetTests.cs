@@ -22,7 +22,10 @@ namespace SPInit.Tests
             Boxes.Clean();
         }
 
-        private static void WriteLicence(int trmDt, int vsn)
+        /// <summary>
+        /// Writes Program.SPFile for licence 1234-05-01 of another PC, expiring on trmDt.
+        /// </summary>
+        internal static void WriteLicence(int trmDt, int vsn)
         {
             SPGet.Init();
             SPGet.SpSet(1234, 5, 1, 0, trmDt, 12);

@@ -81,13 +81,7 @@ namespace SPInit.Tests
         [Fact]
         public void LicenceFileOpensInUpdateModeAndAsksTheServer()
         {
-            SPGet.Init();
-            SPGet.SpSet(1234, 5, 1, 0, 20200131, 12);
-            SPGet.gRemark = "テスト自動車";
-            SPGet.gitVSN = 1;
-            SPGet.glgMAC[0] = 1;
-            SPGet.SpCombine();
-            SPGet.SpFileWrite();
+            SPGetTests.WriteLicence(20200131, 1);
             Open();
             Assert.Equal("更　　新", Find<Button>("btnRead").Text);
             Assert.Equal("1AE64B78", Find<TextBox>("txtLicCd").Text);
