@@ -49,12 +49,11 @@ namespace SPInit
                 this.Rows.Add(row);
             }
 
-            public LicenseListRow AddLicenseListRow(string license_code, string customer_code, string kyoten_code, string pc_code, string customer_name, string system_name, string limit_date, string filename)
+            public void AddLicenseListRow(string license_code, string customer_code, string kyoten_code, string pc_code, string customer_name, string system_name, string limit_date, string filename)
             {
                 LicenseListRow row = this.NewLicenseListRow();
                 row.ItemArray = new object[] { license_code, customer_code, kyoten_code, pc_code, customer_name, system_name, limit_date, filename };
-                this.Rows.Add(row);
-                return row;
+                this.AddLicenseListRow(row);
             }
 
             protected override DataTable CreateInstance()
