@@ -151,6 +151,8 @@ namespace EncDecLib
             byte[] buff = new byte[readSize];
             for (int i = 0; i < readSize; i++)
                 buff[i] = output[i];
+            sr.Close();
+            cs.Close();
             return buff;
         }
     }

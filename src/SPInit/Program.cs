@@ -56,8 +56,8 @@ namespace SPInit
                     byte[] address = pa.GetAddressBytes();
                     if (address.Length > 0)
                     {
-                        // Bytes from a longer earlier address stay in macbyte past a shorter one,
-                        // since the buffer is never cleared between interfaces.
+                        // Cleared first, so no byte of a longer earlier address joins a shorter one.
+                        Array.Clear(macbyte, 0, macbyte.Length);
                         Array.Copy(address, 0, macbyte, 0, address.Length);
                         // Little-endian read: address bytes 00-11-22-33-44-55 give 0x554433221100.
                         ulong mac = BitConverter.ToUInt64(macbyte, 0);
